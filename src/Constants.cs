@@ -114,7 +114,7 @@ namespace DotNETRoutines
         {
             // Example: Unsigned=true, Wrapped=false, Truncated=true gives 4|0|1 = 5, which is uct.
             // Math.Abs guards the case of true converting to -1.
-            return (BitLimConstants)(Math.Abs(Convert.ToInt16(Unsigned))*4 | Math.Abs(Convert.ToInt16(Wrapped))*2 | Math.Abs(Convert.ToInt16(Truncated)));
+            return (BitLimConstants)(System.Math.Abs(Convert.ToInt16(Unsigned))*4 | System.Math.Abs(Convert.ToInt16(Wrapped))*2 | System.Math.Abs(Convert.ToInt16(Truncated)));
         }
     }
 }

@@ -1,6 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
-using Constants;
+using static DotNETRoutines.Constants;
 
 namespace DotNETRoutines
 {
