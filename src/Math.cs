@@ -745,7 +745,7 @@ namespace DotNETRoutines
 		/// <returns>Stacked arrays</returns>
 	    public static double[] Stack(double[] A, double[] B)
 		{
-			// If either array is empty, the result is empty, even when the other array has data.
+			// If either array is empty, the result is a copy of the other.
 			if (A.Length > 0 && B.Length > 0)
 			{
 				// Example: stacking 3 elements onto 4 gives an output of 7.
@@ -755,7 +755,7 @@ namespace DotNETRoutines
 			}
 			else
 			{
-				return new double[0];
+				return (double[])(A.Length > 0 ? A : B).Clone();
 			}
 		}
 

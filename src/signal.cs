@@ -35,7 +35,7 @@ namespace DotNETRoutines
         /// <param name="Res">Output array containing the histogram</param>
         /// <param name="A">Input data to be transformed</param>
         /// <param name="N">Array size</param>
-        /// <param name="b">Number of histogram bins to compute</param>
+        /// <param name="b">Number of bits: one histogram bin is computed for each of the 2^b codes</param>
         [DllImport("SignalLib.dll", EntryPoint = "Histogram")]
         private static extern void Histogram(ref Double Res, ref Double A, int n, int b);
         /// <summary>
@@ -266,7 +266,7 @@ namespace DotNETRoutines
         /// Computes the histogram of input data
         /// </summary>
         /// <param name="A">Input data to be transformed</param>
-        /// <param name="b">Number of histogram bins to compute</param>
+        /// <param name="b">Number of bits: one histogram bin is computed for each of the 2^b codes</param>
         public static Double[] Histogram(Double[] A, int b)
         {
             unchecked
@@ -276,7 +276,7 @@ namespace DotNETRoutines
                 {
                     Double[] result;
                     long N = A.Length;
-                    // The bin count sent to native code is b, but the buffer holds 2^b entries.
+                    // b is the bit count sent to native code, and the buffer holds its 2^b bins.
                     // For example, b = 4 gives 16 doubles. A very large b makes Convert.ToInt32 or
                     // the array allocation throw an OverflowException.
                     result = new Double[System.Convert.ToInt32(System.Math.Pow(2, b) - 1) + 1];

@@ -1,15 +1,17 @@
 /*
  * Stand-in for Windows' gdi32, so the declarations of src/WindowsAPI/Routines.cs run on Linux as
  * libgdi32.so. It draws nothing: it hands out handles and keeps, per device context, the object
- * selected into it, its background colour, background mode, drawing mode and the pixels set.
+ * selected into it, its background colour, background mode, drawing mode and the pixels set, and
+ * refuses a brush of a style that Windows doesn't know.
  * Built for the tests only; it is never copied beside the library itself.
  */
 #include <stdint.h>
 #include <stdlib.h>
 
 #define CLR_INVALID ((int)0xFFFFFFFF)
+#define BS_DIBPATTERN8X8 8
 
-typedef struct { int lbColor, lbHatch, lbStyle; } LOGBRUSH;
+typedef struct { unsigned lbStyle; int lbColor; uintptr_t lbHatch; } LOGBRUSH;
 typedef struct { int x, y; } POINT;
 
 typedef struct { intptr_t hdc, selected; int bk_color, bk_mode, rop2; } DcState;
@@ -60,7 +62,6 @@ static int Exchange(int *slot, int v)
 
 int BitBlt(intptr_t hDestDC, int x, int y, int nWidth, int nHeight, intptr_t hSrcDC, int xSrc, int ySrc, int dwRop) { return 1; }
 intptr_t CreateBitmap(int nWidth, int nHeight, int nPlanes, int nBitCount, intptr_t lpBits) { return NewHandle(); }
-intptr_t CreateBrushIndirect(LOGBRUSH *lpLogBrush) { return NewHandle(); }
 intptr_t CreateCompatibleBitmap(intptr_t hdc, int nWidth, int nHeight) { return NewHandle(); }
 intptr_t CreateCompatibleDC(intptr_t hdc) { return NewHandle(); }
 intptr_t CreatePatternBrush(intptr_t hBitmap) { return NewHandle(); }
@@ -75,6 +76,12 @@ int MoveToEx(intptr_t hdc, int x, int y, intptr_t lpPoint) { return 1; }
 int PatBlt(intptr_t hdc, int x, int y, int nWidth, int nHeight, int dwRop) { return 1; }
 int Rectangle(intptr_t hDC, int X1, int Y1, int X2, int Y2) { return 1; }
 int SetBrushOrgEx(intptr_t hdc, int nXOrg, int nYOrg, POINT *lppt) { return 1; }
+
+/* A new brush handle, or 0 for a style past BS_DIBPATTERN8X8. */
+intptr_t CreateBrushIndirect(LOGBRUSH *lpLogBrush)
+{
+    return lpLogBrush->lbStyle <= BS_DIBPATTERN8X8 ? NewHandle() : 0;
+}
 
 /* The colour set at (x, y) of hdc, or CLR_INVALID. */
 int GetPixel(intptr_t hdc, int x, int y)

@@ -37,6 +37,8 @@ namespace DotNETRoutines.Tests
             Near(new double[] { 3, 4, 0, 0 }, Math.Advance(a, 2));
             Near(new double[] { 0, 1, 2, 3 }, Math.Advance(a, -1));
             Near(new double[] { 1, 2, 3, 4, 9, 8 }, Math.Stack(a, new double[] { 9, 8 }));
+            Near(a, Math.Stack(a, new double[0]));
+            Near(new double[] { 9, 8 }, Math.Stack(new double[0], new double[] { 9, 8 }));
             Near(new double[] { 2, 3, 4 }, Math.SubSet(a, 1, 3));
             Near(new double[] { 4, 3, 2, 1 }, Math.FlipLR(a));
             Near(new double[] { 2, 1 }, Math.FlipLR(a, 2));
@@ -190,7 +192,7 @@ namespace DotNETRoutines.Tests
         {
             double[] e = new double[0];
             Assert.Empty(Math.Advance(e, 1));
-            Assert.Empty(Math.Stack(e, new double[] { 1 }));
+            Assert.Empty(Math.Stack(e, e));
             Assert.Empty(Math.SubSet(e, 0, 0));
             Assert.Empty(Math.CopyConst(1, 0));
             Assert.Empty(Math.InterleaveArray(e, e, 0));

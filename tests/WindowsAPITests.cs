@@ -24,6 +24,9 @@ namespace DotNETRoutines.Tests
             Assert.Equal(0x00FF00, Routines.GetPixel(dc, 3, 4));
             Assert.Equal(-1, Routines.GetPixel(screen, 3, 4));
 
+            var brush = new Structures.LOGBRUSH { lbStyle = 0, lbColor = 0x00FF00 };
+            Assert.NotEqual(0, Routines.CreateBrushIndirect(ref brush));
+
             long message = Routines.RegisterWindowMessage("DotNETRoutines.Redraw");
             Assert.InRange(message, 0xC000, 0xFFFF);
             Assert.Equal(message, Routines.RegisterWindowMessage("DotNETRoutines.Redraw"));

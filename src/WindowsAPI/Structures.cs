@@ -11,9 +11,9 @@ namespace DotNETRoutines.WindowsAPI
         [StructLayout(LayoutKind.Sequential)]
         public struct LOGBRUSH
         {
+            public int lbStyle;
             public int lbColor;
             public int lbHatch;
-            public int lbStyle;
         }
         [StructLayout(LayoutKind.Sequential)]
         public struct NCCALCSIZE_PARAMS
