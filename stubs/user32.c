@@ -23,12 +23,12 @@ intptr_t SetCapture(intptr_t hwnd) { return DESKTOP_WINDOW; }
 int KillTimer(intptr_t hwnd, int nIDEvent) { return 1; }
 int ReleaseCapture(void) { return 1; }
 intptr_t ReleaseDC(intptr_t hwnd, intptr_t hdc) { return 1; }
-int64_t SendMessageA(intptr_t hwnd, int wMsg, intptr_t wParam, intptr_t lParam) { return 0; }
+intptr_t SendMessageA(intptr_t hwnd, int wMsg, intptr_t wParam, intptr_t lParam) { return 0; }
 int SetTimer(intptr_t hWnd, int nIDEvent, int uElapse, intptr_t lpTimerFunc) { return nIDEvent; }
 int SetWindowPos(intptr_t hwnd, intptr_t hWndInsertAfter, int x, int y, int cx, int cy, int wFlags) { return 1; }
 
 /* The same message number, from 0xC000 up, for the same string. */
-int64_t RegisterWindowMessageA(const char *lpString)
+unsigned RegisterWindowMessageA(const char *lpString)
 {
     int i;
     for (i = 0; i < message_count; i++)

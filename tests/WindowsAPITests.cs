@@ -40,5 +40,19 @@ namespace DotNETRoutines.Tests
             Assert.NotEqual(0, Routines.DeleteObject(bitmap));
             Assert.NotEqual(0, Routines.DeleteDC(dc));
         }
+
+        [Fact]
+        public void StructuresMatchTheNativeLayout()
+        {
+            nint header = Marshal.AllocHGlobal(3 * nint.Size);
+            Marshal.WriteIntPtr(header, 0, Routines.GetFocus());
+            Marshal.WriteIntPtr(header, nint.Size, 7);
+            Marshal.WriteInt32(header, 2 * nint.Size, -12);
+            var nmhdr = Marshal.PtrToStructure<Structures.NMHDR>(header);
+            Marshal.FreeHGlobal(header);
+            Assert.Equal(7, nmhdr.idfrom);
+            Assert.Equal(-12, nmhdr.code);
+            Assert.Equal(8 + nint.Size, Marshal.SizeOf<Structures.LOGBRUSH>());
+        }
     }
 }

@@ -71,21 +71,21 @@ namespace DotNETRoutines.WindowsAPI
         [DllImport("user32")]
         public static extern int KillTimer(nint hwnd, int nIDEvent);
         /// <summary>
-        /// The ANSI entry point is bound, so the string is marshalled as ANSI; the return is
-        /// declared long although the native value is a 32-bit UINT.
+        /// The ANSI entry point is bound, so the string is marshalled as ANSI; the return is 32-bit,
+        /// as is the native UINT.
         /// </summary>
         [DllImport("user32", EntryPoint = "RegisterWindowMessageA")]
-        public static extern long RegisterWindowMessage(string lpString);
+        public static extern int RegisterWindowMessage(string lpString);
         [DllImport("user32")]
         public static extern int ReleaseCapture();
         [DllImport("user32")]
         public static extern nint ReleaseDC(nint hwnd, nint hdc);
         /// <summary>
-        /// SendMessageA is bound; wParam and lParam are nint to carry pointers on 64-bit, while the
-        /// result is declared long.
+        /// SendMessageA is bound; wParam, lParam and the result are nint to carry pointers on
+        /// 64-bit.
         /// </summary>
         [DllImport("user32", EntryPoint = "SendMessageA")]
-        public static extern long SendMessage(nint hwnd, int wMsg, nint wParam, nint lParam);
+        public static extern nint SendMessage(nint hwnd, int wMsg, nint wParam, nint lParam);
         [DllImport("user32")]
         public static extern nint SetCapture(nint hwnd);
         /// <summary>

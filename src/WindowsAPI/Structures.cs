@@ -13,7 +13,7 @@ namespace DotNETRoutines.WindowsAPI
         {
             public int lbStyle;
             public int lbColor;
-            public int lbHatch;
+            public nint lbHatch;
         }
         [StructLayout(LayoutKind.Sequential)]
         public struct NCCALCSIZE_PARAMS
@@ -24,14 +24,13 @@ namespace DotNETRoutines.WindowsAPI
             public nint lppos;
         }
         /// <summary>
-        /// hwndFrom and idfrom are int here, so they only match the native layout in a 32-bit
-        /// process.
+        /// hwndFrom and idfrom are pointer-sized, as in the native layout.
         /// </summary>
         [StructLayout(LayoutKind.Sequential)]
         public struct NMHDR
         {
-            public int hwndFrom;
-            public int idfrom;
+            public nint hwndFrom;
+            public nint idfrom;
             public int code;
         }
         [StructLayout(LayoutKind.Sequential)]
