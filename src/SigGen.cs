@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using Microsoft.VisualBasic;
 
 namespace DotNETRoutines
 {
@@ -51,30 +50,19 @@ namespace DotNETRoutines
 
         public static double[] GetSineWave(GeneratorParameters[] Gen, int gen_count, int sample_count, double fSamp, double amp, bool normalize, bool ComplexData, short res)
         {
-            int A, C;
             // Complex output interleaves two doubles per sample, so 1024 samples need 2048 slots.
-            A = Convert.ToInt32(Interaction.IIf(ComplexData, sample_count * 2, sample_count));
-            double[] ret = new double[A];
-            // Gen must hold at least gen_count entries; an empty array throws here before the
-            // native call.
-            ref GeneratorParameters B = ref Gen[0];
-            C = gen_count;
-            // sample_count of zero gives an empty array and this indexing throws.
-            ref double D = ref ret[0];
-            _GetSineWave(ref B, C, ref D, sample_count, fSamp, amp, Convert.ToInt16((normalize) ? 1 : 0), Convert.ToInt16(ComplexData ? 1 : 0), res);
+            double[] ret = new double[ComplexData ? sample_count * 2 : sample_count];
+            // Gen must hold at least gen_count entries; an empty Gen throws at Gen[0] before the
+            // native call, and a sample_count of zero gives an empty array that throws at ret[0].
+            _GetSineWave(ref Gen[0], gen_count, ref ret[0], sample_count, fSamp, amp, Convert.ToInt16((normalize) ? 1 : 0), Convert.ToInt16(ComplexData ? 1 : 0), res);
             return ret;
         }
 
         public static double[] GetSineWave(GeneratorParameters Gen, int sample_count, double fSamp, double amp, bool ComplexData, short res)
         {
-            int A;
-            A = Convert.ToInt32(Interaction.IIf(ComplexData, sample_count * 2, sample_count));
-            double[] ret = new double[A];
-            // One generator, passed by ref directly.
-            int B = 1;
-            ref double C = ref ret[0];
-            // This overload never normalizes.
-            _GetSineWave(ref Gen, B, ref C, sample_count, fSamp, amp, Convert.ToInt16(false), Convert.ToInt16(ComplexData ? 1 : 0), res);
+            double[] ret = new double[ComplexData ? sample_count * 2 : sample_count];
+            // One generator, passed by ref directly. This overload never normalizes.
+            _GetSineWave(ref Gen, 1, ref ret[0], sample_count, fSamp, amp, Convert.ToInt16(false), Convert.ToInt16(ComplexData ? 1 : 0), res);
             return ret;
         }
     }
