@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Runtime.InteropServices;
 
 
@@ -420,11 +419,9 @@ namespace DotNETRoutines
 	        // The result has the same length as the input. An empty input gives an empty result,
 	        // because the loop body never runs.
 	        double[] Y = new double[X.Length];
-	        // The index is a long and is narrowed back to int for array access. Array lengths fit
-	        // in an int, so the conversion cannot overflow here.
-	        for (long n = 0; n <= X.Length - 1; n++) {
+	        for (int n = 0; n <= X.Length - 1; n++) {
 	            // Each element goes through the scalar native dB export.
-	            Y[Convert.ToInt32(n)] = Math.dB(X[Convert.ToInt32(n)]);
+	            Y[n] = Math.dB(X[n]);
 	        }
 	        return Y;
 	    }
@@ -450,9 +447,9 @@ namespace DotNETRoutines
 	    {
 	        // One output element per input element. An empty input gives an empty result.
 	        double[] Y = new double[X.Length];
-	        for (long n = 0; n <= X.Length - 1; n++) {
+	        for (int n = 0; n <= X.Length - 1; n++) {
 	            // Each decimal is converted to double before the native call.
-	            Y[Convert.ToInt32(n)] = Math.dB(Convert.ToDouble(X[Convert.ToInt32(n)]));
+	            Y[n] = Math.dB(Convert.ToDouble(X[n]));
 	        }
 	        return Y;
 	    }
@@ -478,10 +475,10 @@ namespace DotNETRoutines
 	    {
 	        // One output element per input element.
 	        double[] Y = new double[X.Length];
-	        for (long n = 0; n <= X.Length - 1; n++) {
+	        for (int n = 0; n <= X.Length - 1; n++) {
 	            // The long element converts implicitly to double and resolves to the native scalar
 	            // dB overload.
-	            Y[Convert.ToInt32(n)] = Math.dB(X[Convert.ToInt32(n)]);
+	            Y[n] = Math.dB(X[n]);
 	        }
 	        return Y;
 	    }
@@ -506,10 +503,10 @@ namespace DotNETRoutines
 	    {
 	        // One output element per input element.
 	        double[] Y = new double[X.Length];
-	        for (long n = 0; n <= X.Length - 1; n++) {
+	        for (int n = 0; n <= X.Length - 1; n++) {
 	            // The int element converts implicitly to double and resolves to the native scalar
 	            // dB.
-	            Y[Convert.ToInt32(n)] = Math.dB(X[Convert.ToInt32(n)]);
+	            Y[n] = Math.dB(X[n]);
 	        }
 	        return Y;
 	    }
@@ -534,10 +531,10 @@ namespace DotNETRoutines
 	    {
 	        // One output element per input element.
 	        double[] Y = new double[X.Length];
-	        for (long n = 0; n <= X.Length - 1; n++) {
+	        for (int n = 0; n <= X.Length - 1; n++) {
 	            // The short element converts implicitly to double and resolves to the native
 	            // scalar dB.
-	            Y[Convert.ToInt32(n)] = Math.dB(X[Convert.ToInt32(n)]);
+	            Y[n] = Math.dB(X[n]);
 	        }
 	        return Y;
 	    }
@@ -551,9 +548,9 @@ namespace DotNETRoutines
 	    {
 	        // One output element per input element. An empty input gives an empty result.
 	        double[] Y = new double[X.Length];
-	        for (long n = 0; n <= X.Length - 1; n++) {
+	        for (int n = 0; n <= X.Length - 1; n++) {
 	            // Each element goes through the scalar native dBSq export.
-	            Y[Convert.ToInt32(n)] = Math.dBSq(X[Convert.ToInt32(n)]);
+	            Y[n] = Math.dBSq(X[n]);
 	        }
 	        return Y;
 	    }
@@ -578,9 +575,8 @@ namespace DotNETRoutines
 	    {
 	        // One output element per input element.
 	        double[] Y = new double[X.Length];
-	        for (long n = 0; n <= X.Length - 1; n++) {
-	            // The repeated Convert.ToInt32 gives the same index as a single conversion would.
-	            Y[Convert.ToInt32(Convert.ToInt32(n))] = Math.dBSq(Convert.ToDouble(X[Convert.ToInt32(Convert.ToInt32(n))]));
+	        for (int n = 0; n <= X.Length - 1; n++) {
+	            Y[n] = Math.dBSq(Convert.ToDouble(X[n]));
 	        }
 	        return Y;
 	    }
@@ -605,9 +601,9 @@ namespace DotNETRoutines
 	    {
 	        // One output element per input element.
 	        double[] Y = new double[X.Length];
-	        for (long n = 0; n <= X.Length - 1; n++) {
+	        for (int n = 0; n <= X.Length - 1; n++) {
 	            // The long element converts implicitly to double for the native dBSq.
-	            Y[Convert.ToInt32(n)] = Math.dBSq(X[Convert.ToInt32(n)]);
+	            Y[n] = Math.dBSq(X[n]);
 	        }
 	        return Y;
 	    }
@@ -632,9 +628,9 @@ namespace DotNETRoutines
 	    {
 	        // One output element per input element.
 	        double[] Y = new double[X.Length];
-	        for (long n = 0; n <= X.Length - 1; n++) {
+	        for (int n = 0; n <= X.Length - 1; n++) {
 	            // The int element converts implicitly to double for the native dBSq.
-	            Y[Convert.ToInt32(n)] = Math.dBSq(X[Convert.ToInt32(n)]);
+	            Y[n] = Math.dBSq(X[n]);
 	        }
 	        return Y;
 	    }
@@ -659,9 +655,9 @@ namespace DotNETRoutines
 	    {
 	        // One output element per input element.
 	        double[] Y = new double[X.Length];
-	        for (long n = 0; n <= X.Length - 1; n++) {
+	        for (int n = 0; n <= X.Length - 1; n++) {
 	            // The short element converts implicitly to double for the native dBSq.
-	            Y[Convert.ToInt32(n)] = Math.dBSq(X[Convert.ToInt32(n)]);
+	            Y[n] = Math.dBSq(X[n]);
 	        }
 	        return Y;
 	    }
@@ -675,8 +671,8 @@ namespace DotNETRoutines
 	    {
 	        // One output element per input element, each passed through the native dBInv.
 	        double[] Y = new double[X.Length];
-	        for (long n = 0; n <= X.Length - 1; n++) {
-	            Y[Convert.ToInt32(n)] = Math.dBInv(X[Convert.ToInt32(n)]);
+	        for (int n = 0; n <= X.Length - 1; n++) {
+	            Y[n] = Math.dBInv(X[n]);
 	        }
 	        return Y;
 	    }
@@ -690,8 +686,8 @@ namespace DotNETRoutines
 	    {
 	        // One output element per input element, each passed through the native dBInvSq.
 	        double[] Y = new double[X.Length];
-	        for (long n = 0; n <= X.Length - 1; n++) {
-	            Y[Convert.ToInt32(n)] = Math.dBInvSq(X[Convert.ToInt32(n)]);
+	        for (int n = 0; n <= X.Length - 1; n++) {
+	            Y[n] = Math.dBInvSq(X[n]);
 	        }
 	        return Y;
 	    }
@@ -705,8 +701,8 @@ namespace DotNETRoutines
 	    {
 	        // One output element per input element, each passed through the native Log2.
 	        double[] Y = new double[X.Length];
-	        for (long n = 0; n <= X.Length - 1; n++) {
-	            Y[Convert.ToInt32(Convert.ToInt32(n))] = Math.Log2(X[Convert.ToInt32(Convert.ToInt32(n))]);
+	        for (int n = 0; n <= X.Length - 1; n++) {
+	            Y[n] = Math.Log2(X[n]);
 	        }
 	        return Y;
 	    }
@@ -823,8 +819,8 @@ namespace DotNETRoutines
 	    {
 	        // The output length follows Re. Im must be at least as long, or indexing it throws.
 	        double[] Y = new double[Re.Length];
-	        for (long n = 0; n <= Re.Length - 1; n++) {
-	            Y[Convert.ToInt32(n)] = Math.Mag(Re[Convert.ToInt32(n)], Im[Convert.ToInt32(n)]);
+	        for (int n = 0; n <= Re.Length - 1; n++) {
+	            Y[n] = Math.Mag(Re[n], Im[n]);
 	        }
 	        return Y;
 	    }
@@ -839,8 +835,8 @@ namespace DotNETRoutines
 	    {
 	        // The output length follows Re. Im must be at least as long.
 	        double[] Y = new double[Re.Length];
-	        for (long n = 0; n <= Re.Length - 1; n++) {
-	            Y[Convert.ToInt32(n)] = Math.MagSq(Re[Convert.ToInt32(n)], Im[Convert.ToInt32(n)]);
+	        for (int n = 0; n <= Re.Length - 1; n++) {
+	            Y[n] = Math.MagSq(Re[n], Im[n]);
 	        }
 	        return Y;
 	    }
@@ -855,8 +851,8 @@ namespace DotNETRoutines
 	    {
 	        // The output length follows Re. Im must be at least as long.
 	        double[] Y = new double[Re.Length];
-	        for (long n = 0; n <= Re.Length - 1; n++) {
-	            Y[Convert.ToInt32(n)] = Math.Phase(Re[Convert.ToInt32(n)], Im[Convert.ToInt32(n)]);
+	        for (int n = 0; n <= Re.Length - 1; n++) {
+	            Y[n] = Math.Phase(Re[n], Im[n]);
 	        }
 	        return Y;
 	    }
@@ -1013,7 +1009,7 @@ namespace DotNETRoutines
                     // an odd length, the last double is never processed and stays 0 in Res. The
                     // constant is packed into a temporary two-element array so it can be passed by
                     // reference.
-                    Math.Complex_MultComplexConst(ref Res[0], ref A[0], ref (new double[2] { C_I, C_Q })[0], Convert.ToInt32(A.Length/2));
+                    Math.Complex_MultComplexConst(ref Res[0], ref A[0], ref (new double[2] { C_I, C_Q })[0], A.Length / 2);
                     return Res;
                 }
                 else
@@ -1086,7 +1082,7 @@ namespace DotNETRoutines
 				{
 					// n is converted to a pair count. Example: n 7 gives 3 pairs, so Res[6] stays
 					// 0. A and B are both read from the same start.
-					Math.Complex_MultArray(ref Res[0], ref A[start], ref B[start], Convert.ToInt32(System.Math.Floor(n / 2.0)));
+					Math.Complex_MultArray(ref Res[0], ref A[start], ref B[start], n / 2);
 				}
 				else
 				{
@@ -1188,7 +1184,7 @@ namespace DotNETRoutines
                     double[] Res = new double[A.Length];
 					// Pair count is A.Length / 2. For an odd length, the last double is skipped
 					// and left 0. A zero complex divisor is not checked here.
-					Math.Complex_DivComplexConst(ref Res[0], ref A[0], ref (new double[2] { C_I, C_Q })[0], Convert.ToInt32(A.Length / 2));
+					Math.Complex_DivComplexConst(ref Res[0], ref A[0], ref (new double[2] { C_I, C_Q })[0], A.Length / 2);
                     return Res;
                 }
                 else
@@ -1258,7 +1254,7 @@ namespace DotNETRoutines
 				if (complex == true)
 				{
 					// n becomes floor(n / 2) pairs. For an odd n, the last slot of Res stays 0.
-					Math.Complex_DivArray(ref Res[0], ref A[start], ref B[start], Convert.ToInt32(System.Math.Floor(n / 2.0)));
+					Math.Complex_DivArray(ref Res[0], ref A[start], ref B[start], n / 2);
 				}
 				else
 				{
@@ -1345,7 +1341,7 @@ namespace DotNETRoutines
                     double[] Res = new double[A.Length];
 					// Pair count is A.Length / 2. For an odd length, the last double is skipped
 					// and left 0.
-					Math.Complex_AddComplexConst(ref Res[0], ref A[0], ref (new double[2] { C_I, C_Q })[0], Convert.ToInt32(A.Length / 2));
+					Math.Complex_AddComplexConst(ref Res[0], ref A[0], ref (new double[2] { C_I, C_Q })[0], A.Length / 2);
 					return Res;
                 }
                 else
@@ -1414,7 +1410,7 @@ namespace DotNETRoutines
 				if (complex)
 				{
 					// n becomes floor(n / 2) pairs. For an odd n, the last slot of Res stays 0.
-					Math.Complex_AddArray(ref Res[0], ref A[start], ref B[start], Convert.ToInt32(System.Math.Floor(n / 2.0)));
+					Math.Complex_AddArray(ref Res[0], ref A[start], ref B[start], n / 2);
 				}
 				else
 				{
@@ -1501,7 +1497,7 @@ namespace DotNETRoutines
                     double[] Res = new double[A.Length];
 					// Pair count is A.Length / 2. For an odd length, the last double is skipped
 					// and left 0.
-					Math.Complex_SubComplexConst(ref Res[0], ref A[0], ref (new double[2] { C_I, C_Q })[0], Convert.ToInt32(A.Length / 2));
+					Math.Complex_SubComplexConst(ref Res[0], ref A[0], ref (new double[2] { C_I, C_Q })[0], A.Length / 2);
 					return Res;
                 }
                 else
@@ -1571,7 +1567,7 @@ namespace DotNETRoutines
 				if (complex == true)
 				{
 					// n becomes floor(n / 2) pairs. For an odd n, the last slot of Res stays 0.
-					Math.Complex_SubArray(ref Res[0], ref A[start], ref B[start], Convert.ToInt32(System.Math.Floor(n / 2.0)));
+					Math.Complex_SubArray(ref Res[0], ref A[start], ref B[start], n / 2);
 				}
 				else
 				{
@@ -1628,8 +1624,7 @@ namespace DotNETRoutines
 					// The lengths are halved into pair counts. Example: 8 and 6 doubles give 4 and
 					// 3 pairs, which is 6 complex outputs, or 12 doubles. So the buffer of 13
 					// doubles has room for them.
-					Math.Complex_ConvArray(ref Res[0], ref A[0], ref B[0], Convert.ToInt32(System.Math.Floor(a_length / 2.0))
-						, Convert.ToInt32(System.Math.Floor(b_length / 2.0)));
+					Math.Complex_ConvArray(ref Res[0], ref A[0], ref B[0], a_length / 2, b_length / 2);
 				}
 				else
 				{ 					
@@ -1685,8 +1680,7 @@ namespace DotNETRoutines
 			}
 			else
 			{
-				// Produces a zero-length double array, the same as new double[0].
-				return System.Array.CreateInstance(typeof(double), 0) as double[];
+				return new double[0];
 			}   
 		}
 
@@ -1725,7 +1719,7 @@ namespace DotNETRoutines
 			}
 			else
 			{
-				return System.Array.CreateInstance(typeof(double), 0) as double[];
+				return new double[0];
 			}   
 		}
 
@@ -1767,7 +1761,7 @@ namespace DotNETRoutines
 			}
 			else
 			{
-				return System.Array.CreateInstance(typeof(double), 0) as double[];
+				return new double[0];
 			}   
 		}
 		
@@ -1804,7 +1798,7 @@ namespace DotNETRoutines
 			}
 			else
 			{
-				return System.Array.CreateInstance(typeof(double), 0) as double[];
+				return new double[0];
 			}   
 		}
 
@@ -1841,7 +1835,7 @@ namespace DotNETRoutines
 			}
 			else
 			{
-				return System.Array.CreateInstance(typeof(double), 0) as double[];
+				return new double[0];
 			}   
 		}
 
@@ -1858,21 +1852,21 @@ namespace DotNETRoutines
 			// Each enum member maps to the native variant with the matching suffix.
 			switch (Method)
 			{
-				case DotNETRoutines.Constants.BitLimConstants.scr:
+				case Constants.BitLimConstants.scr:
 					return Math.BitLim_scr(X, A, b);
-				case DotNETRoutines.Constants.BitLimConstants.sct:
+				case Constants.BitLimConstants.sct:
 					return Math.BitLim_sct(X, A, b);
-				case DotNETRoutines.Constants.BitLimConstants.swr:
+				case Constants.BitLimConstants.swr:
 					return Math.BitLim_swr(X, A, b);
-				case DotNETRoutines.Constants.BitLimConstants.swt:
+				case Constants.BitLimConstants.swt:
 					return Math.BitLim_swt(X, A, b);
-				case DotNETRoutines.Constants.BitLimConstants.ucr:
+				case Constants.BitLimConstants.ucr:
 					return Math.BitLim_ucr(X, A, b);
-				case DotNETRoutines.Constants.BitLimConstants.uct:
+				case Constants.BitLimConstants.uct:
 					return Math.BitLim_uct(X, A, b);
-				case DotNETRoutines.Constants.BitLimConstants.uwr:
+				case Constants.BitLimConstants.uwr:
 					return Math.BitLim_uwr(X, A, b);
-				case DotNETRoutines.Constants.BitLimConstants.uwt:
+				case Constants.BitLimConstants.uwt:
 					return Math.BitLim_uwt(X, A, b);
 			}
 			// A Method outside the eight listed members reaches this line and gives 0.0.
@@ -1894,28 +1888,28 @@ namespace DotNETRoutines
 			{
 				switch (Method)
 				{
-					case DotNETRoutines.Constants.BitLimConstants.scr:
+					case Constants.BitLimConstants.scr:
 						Math.BitLimArray_scr(ref DestData[0], ref SrcData[0], SrcData.Length, A, b);
 						break;
-					case DotNETRoutines.Constants.BitLimConstants.sct:
+					case Constants.BitLimConstants.sct:
 						Math.BitLimArray_sct(ref DestData[0], ref SrcData[0], SrcData.Length, A, b);
 						break;
-					case DotNETRoutines.Constants.BitLimConstants.swr:
+					case Constants.BitLimConstants.swr:
 						Math.BitLimArray_swr(ref DestData[0], ref SrcData[0], SrcData.Length, A, b);
 						break;
-					case DotNETRoutines.Constants.BitLimConstants.swt:
+					case Constants.BitLimConstants.swt:
 						Math.BitLimArray_swt(ref DestData[0], ref SrcData[0], SrcData.Length, A, b);
 						break;
-					case DotNETRoutines.Constants.BitLimConstants.ucr:
+					case Constants.BitLimConstants.ucr:
 						Math.BitLimArray_ucr(ref DestData[0], ref SrcData[0], SrcData.Length, A, b);
 						break;
-					case DotNETRoutines.Constants.BitLimConstants.uct:
+					case Constants.BitLimConstants.uct:
 						Math.BitLimArray_uct(ref DestData[0], ref SrcData[0], SrcData.Length, A, b);
 						break;
-					case DotNETRoutines.Constants.BitLimConstants.uwr:
+					case Constants.BitLimConstants.uwr:
 						Math.BitLimArray_uwr(ref DestData[0], ref SrcData[0], SrcData.Length, A, b);
 						break;
-					case DotNETRoutines.Constants.BitLimConstants.uwt:
+					case Constants.BitLimConstants.uwt:
 						Math.BitLimArray_uwt(ref DestData[0], ref SrcData[0], SrcData.Length, A, b);
 						break;
 				}
@@ -1943,7 +1937,7 @@ namespace DotNETRoutines
 			}
 			else
 			{
-				return System.Array.CreateInstance(typeof(double), 0) as double[];
+				return new double[0];
 			}   
 		}
 		
