@@ -107,9 +107,8 @@ namespace DotNETRoutines
                 {
                     // A copy is taken so that the native transform does not overwrite the caller's
                     // array.
-                    Double[] copy = new Double[Data.Length - 1 + 1];
-                    System.Array.Copy(Data, copy, Data.Length);
-                    Double[] result = copy;
+                    Double[] result = new Double[Data.Length];
+                    System.Array.Copy(Data, result, Data.Length);
                     // This runs the same direction flag as FFT. The loop below then mirrors the
                     // output bins so they come out in inverse order.
                     FFT(ref result[0], result.Length, -1);
@@ -120,7 +119,7 @@ namespace DotNETRoutines
                         // With an even number of complex values the middle bin maps onto itself
                         // and stays put. For example, Length 8 has 4 bins, so only k = 2 runs:
                         // [2]<->[6] and [3]<->[7], and the pair at index 4 is left as is.
-                        for (int k = 2; k <= System.Convert.ToInt32(result.Length / 2 - 2); k += 2)
+                        for (int k = 2; k <= result.Length / 2 - 2; k += 2)
                         {
                             Math.Swap(ref result[k], ref result[result.Length - k]);
                             Math.Swap(ref result[k + 1], ref result[result.Length - k + 1]);
@@ -130,7 +129,7 @@ namespace DotNETRoutines
                         // With an odd number of complex values there is no self-mapped middle bin.
                         // For example, Length 6 has 3 bins, so k = 2 runs: [2]<->[4] and
                         // [3]<->[5].
-                        for (int k = 2; k <= System.Convert.ToInt32(result.Length / 2 - 1); k += 2)
+                        for (int k = 2; k <= result.Length / 2 - 1; k += 2)
                         {
                             Math.Swap(ref result[k], ref result[result.Length - k]);
                             Math.Swap(ref result[k + 1], ref result[result.Length - k + 1]);
@@ -183,7 +182,7 @@ namespace DotNETRoutines
                 {
                     // A copy is taken because the halving loop writes into result and must not
                     // change Data.
-                    Double[] result = new Double[Data.Length - 1 + 1];
+                    Double[] result = new Double[Data.Length];
                     System.Array.Copy(Data, result, Data.Length);
                     for (int k = 0; k <= result.Length - 1; k++)
                         result[k] = result[k] / 2;
@@ -244,14 +243,12 @@ namespace DotNETRoutines
             {
                 if (A.Length > 0)
                 {
-                    Double[] result;
-                    long N = A.Length;
                     // The result has the same length as A, not half of it. The native routine
                     // writes into this buffer through result[0].
-                    result = new Double[System.Convert.ToInt32(N - 1L) + 1];
+                    Double[] result = new Double[A.Length];
                     // A null A throws before the native call. A.Length must be a power of two for
                     // the native routine.
-                    Hilbert(ref result[0], ref A[0], System.Convert.ToInt32(N));
+                    Hilbert(ref result[0], ref A[0], A.Length);
                     return result;
                 }
                 else
@@ -275,12 +272,11 @@ namespace DotNETRoutines
                 if (A.Length > 0)
                 {
                     Double[] result;
-                    long N = A.Length;
                     // b is the bit count sent to native code, and the buffer holds its 2^b bins.
                     // For example, b = 4 gives 16 doubles. A very large b makes Convert.ToInt32 or
                     // the array allocation throw an OverflowException.
                     result = new Double[System.Convert.ToInt32(System.Math.Pow(2, b) - 1) + 1];
-                    Histogram(ref result[0], ref A[0], System.Convert.ToInt32(N), b);
+                    Histogram(ref result[0], ref A[0], A.Length, b);
                     return result;
                 }
                 else
@@ -317,14 +313,11 @@ namespace DotNETRoutines
                 // never reached.
                 if (f.Length > 0)
                 {
-                    Double[] result;
-                    long N = f.Length;
-                    long NTaps = Coef.Length;
-                    result = new Double[System.Convert.ToInt32(N - 1L) + 1];
+                    Double[] result = new Double[f.Length];
                     // The same coefficient array is passed on every iteration. Only the frequency
                     // changes, and one gain is produced per entry of f.
-                    for (long k = 0L; k <= N - 1; k++)
-                        result[System.Convert.ToInt32(k)] = Gain(ref Coef[0], System.Convert.ToInt32(NTaps), f[System.Convert.ToInt32(k)]);
+                    for (int k = 0; k <= f.Length - 1; k++)
+                        result[k] = Gain(ref Coef[0], Coef.Length, f[k]);
                     return result;
                 }
                 else
@@ -359,16 +352,12 @@ namespace DotNETRoutines
             {
                 if (f.Length > 0)
                 {
-                    Double[] result;
-                    long N = f.Length;
-                    long NNTaps = NCoef.Length;
-                    long NDTaps = DCoef.Length;
-                    result = new Double[System.Convert.ToInt32(N - 1L) + 1];
+                    Double[] result = new Double[f.Length];
                     // Each frequency gives one native call with the full numerator and denominator
                     // arrays. The lengths are sent separately, so the two arrays may differ in
                     // size.
-                    for (long k = 0L; k <= N - 1; k++)
-                        result[System.Convert.ToInt32(k)] = IRGain(ref NCoef[0], System.Convert.ToInt32(NNTaps), ref DCoef[0], System.Convert.ToInt32(NDTaps), f[System.Convert.ToInt32(k)]);
+                    for (int k = 0; k <= f.Length - 1; k++)
+                        result[k] = IRGain(ref NCoef[0], NCoef.Length, ref DCoef[0], DCoef.Length, f[k]);
                     return result;
                 }
                 else
