@@ -1,5 +1,3 @@
-using System;
-
 namespace DotNETRoutines
 {
     /// <summary>
@@ -36,7 +34,7 @@ namespace DotNETRoutines
                     return "Offset Binary";
                 // TwosComplement and any unlisted value both fall through to this label.
                 default:
-                    return "Two\u0027s Complement";
+                    return "Two's Complement";
             }
         }
 
@@ -87,23 +85,23 @@ namespace DotNETRoutines
             uwt
         }
 
-        public static string ToString(Constants.BitLimConstants Value)
+        public static string ToString(BitLimConstants Value)
         {
             switch(Value)
             {
-                case Constants.BitLimConstants.scr:
+                case BitLimConstants.scr:
                     return "Signed, Clipped, Rounded";
-                case Constants.BitLimConstants.sct:
+                case BitLimConstants.sct:
                     return "Signed, Clipped, Truncated";
-                case Constants.BitLimConstants.swr:
+                case BitLimConstants.swr:
                     return "Signed, Wrapped, Rounded";
-                case Constants.BitLimConstants.swt:
+                case BitLimConstants.swt:
                     return "Signed, Wrapped, Truncated";
-                case Constants.BitLimConstants.ucr:
+                case BitLimConstants.ucr:
                     return "Unsigned, Clipped, Rounded";
-                case Constants.BitLimConstants.uct:
+                case BitLimConstants.uct:
                     return "Unsigned, Clipped, Truncated";
-                case Constants.BitLimConstants.uwr:
+                case BitLimConstants.uwr:
                     return "Unsigned, Wrapped, Rounded";
                 default:
                     return "Unsigned, Wrapped, Truncated";
@@ -113,8 +111,7 @@ namespace DotNETRoutines
         public static BitLimConstants SelectBitLim(bool Unsigned, bool Wrapped, bool Truncated)
         {
             // Example: Unsigned=true, Wrapped=false, Truncated=true gives 4|0|1 = 5, which is uct.
-            // Math.Abs guards the case of true converting to -1.
-            return (BitLimConstants)(System.Math.Abs(Convert.ToInt16(Unsigned))*4 | System.Math.Abs(Convert.ToInt16(Wrapped))*2 | System.Math.Abs(Convert.ToInt16(Truncated)));
+            return (BitLimConstants)((Unsigned ? 4 : 0) | (Wrapped ? 2 : 0) | (Truncated ? 1 : 0));
         }
     }
 }
