@@ -709,7 +709,7 @@ namespace DotNETRoutines
 	
 		#endregion
 
-		#region Code
+		#region Array Routines
 		/// <summary>
 		///		Advances an array by a given offset
 		/// </summary>
